@@ -37,6 +37,8 @@ public class TrackingInfo {
     public void ResetInfo() {
         this.deaths = 0; 
         this.kills = 0;
+        this.damageTaken = 0;
+        this.damageInflicted = 0;
         this.bossDamageInflicted = 0;
         this.specialDamageInflicted = 0;
         this.revivedOther = 0;
