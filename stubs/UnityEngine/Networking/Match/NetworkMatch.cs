@@ -14,7 +14,6 @@ namespace UnityEngine.Networking.Match
 
     public class JoinMatchResponse
     {
-        public bool success;
         public NetworkID networkId;
     }
 
@@ -22,7 +21,7 @@ namespace UnityEngine.Networking.Match
     {
         public void JoinMatch(NetworkID netId, string matchPassword, Action<JoinMatchResponse> callback)
         {
-            callback(new JoinMatchResponse { success = true, networkId = netId });
+            callback(new JoinMatchResponse { networkId = netId });
         }
     }
 }
