@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using UnityEngine.Networking;
 
 /// <summary>
@@ -32,7 +31,6 @@ public class GameSync : NetworkBehaviour
         {
             return this.numLobbyPlayers;
         }
-        [param: In]
         set
         {
             base.SetSyncVar<int>(value, ref this.numLobbyPlayers, 1u);

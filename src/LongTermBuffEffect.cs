@@ -8,7 +8,7 @@ public class LongTermBuffEffect : BuffEffect
     public bool isCookingBuff;
     public bool isPermanentBuff;
 
-    public LongTermBuffEffect(BuffData data, bool isCookingBuff=false) : this(data, CalendarLogic.GetCurrentHalfDays(), isCookingBuff, (false)) {
+    public LongTermBuffEffect(BuffData data, bool isCookingBuff=false) : this(data, CalendarLogic.GetCurrentHalfDays(), isCookingBuff, false) {
     }
 
     public LongTermBuffEffect(BuffData data, int startHalfDays, bool isCookingBuff = false, bool isPermanentBuff = false)

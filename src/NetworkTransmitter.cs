@@ -47,7 +47,7 @@ public class NetworkTransmitter : NetworkBehaviour
     protected static void InvokeRpcRpcReceiveBytes(NetworkBehaviour obj, NetworkReader reader)
     {
         if (!NetworkClient.active)
-            Debug.LogError((object)"RPC RpcReceiveBytes called on server.");
+            Debug.LogError("RPC RpcReceiveBytes called on server.");
         else
             ((NetworkTransmitter)obj).RpcReceiveBytes((int)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), reader.ReadBytesAndSize());
     }
@@ -56,7 +56,7 @@ public class NetworkTransmitter : NetworkBehaviour
     {
         if (!NetworkServer.active)
         {
-            Debug.LogError((object)"RPC Function RpcReceiveBytes called on client.");
+            Debug.LogError("RPC Function RpcReceiveBytes called on client.");
         }
         else
         {

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Runtime.InteropServices;
 using System.Text;
 using Rewired;
 using UnityEngine;
@@ -293,7 +292,7 @@ namespace UnityStandardAssets.Network
             LobbyPlayerFromSave lp = lobbyObj.GetComponent<LobbyPlayerFromSave>();
             // The host's own lobby player is skipped, since the host would be comparing against
             // itself.
-            if (lp == null || (lp != null && isLocalPlayer))
+            if (lp == null || isLocalPlayer)
             {
                 return;
             }
@@ -306,7 +305,7 @@ namespace UnityStandardAssets.Network
             LobbyPlayerFromSave lp = lobbyObj.GetComponent<LobbyPlayerFromSave>();
             // The RPC reaches every client's copy of this object. Only the copy that is the local
             // player on that client acts on it.
-            if (lp == null || (lp != null && !isLocalPlayer))
+            if (lp == null || !isLocalPlayer)
             {
                 return;
             }
@@ -317,7 +316,7 @@ namespace UnityStandardAssets.Network
             {
                 LobbyManager.s_Singleton.OnConfirmQuit();
                 LobbyManager.s_Singleton.ChangeTo(null);
-                LobbyManager.s_Singleton.OnClientError((NetworkConnection)null, 10);
+                LobbyManager.s_Singleton.OnClientError(null, 10);
             }
         }
 
@@ -334,11 +333,8 @@ namespace UnityStandardAssets.Network
             // Setting through this property marks dirty bit 1 for syncing. On a host, it also runs
             // the hook locally, because the host's client gets no deserialize call for its own
             // changes.
-            [param: In]
             set
             {
-                int selectedIndex = value;
-                uint dirtyBit = (uint)1;
                 // The hook sets this property again. The guard stops that inner call from
                 // re-running the hook.
                 if (NetworkServer.localClientActive && !base.syncVarHookGuard)
@@ -347,7 +343,7 @@ namespace UnityStandardAssets.Network
                     this.OnMySelectedIndex(value);
                     base.syncVarHookGuard = false;
                 }
-                base.SetSyncVar<int>((int)selectedIndex, ref this.selectedIndex, dirtyBit);
+                base.SetSyncVar<int>(value, ref this.selectedIndex, 1u);
             }
         }
 
@@ -357,11 +353,8 @@ namespace UnityStandardAssets.Network
             {
                 return this.selectionConfirmed;
             }
-            [param: In]
             set
             {
-                bool selectionConfirmed = value;
-                uint dirtyBit = (uint)2;
                 // Same guarded pattern as NetworkselectedIndex, using dirty bit 2.
                 if (NetworkServer.localClientActive && !base.syncVarHookGuard)
                 {
@@ -369,7 +362,7 @@ namespace UnityStandardAssets.Network
                     this.OnMyConfirm(value);
                     base.syncVarHookGuard = false;
                 }
-                base.SetSyncVar<bool>((bool)selectionConfirmed, ref this.selectionConfirmed, dirtyBit);
+                base.SetSyncVar<bool>(value, ref this.selectionConfirmed, 2u);
             }
         }
 
@@ -379,7 +372,7 @@ namespace UnityStandardAssets.Network
         protected static void InvokeCmdCmdChangeSelection(NetworkBehaviour obj, NetworkReader reader)
         {
             if (!NetworkServer.active)
-                Debug.LogError((object)"Command CmdChangeSelection called on client.");
+                Debug.LogError("Command CmdChangeSelection called on client.");
             else
                 ((LobbyPlayerFromSave)obj).CmdChangeSelection((int)reader.ReadPackedUInt32());
         }
@@ -387,7 +380,7 @@ namespace UnityStandardAssets.Network
         protected static void InvokeCmdCmdConfirmSelection(NetworkBehaviour obj, NetworkReader reader)
         {
             if (!NetworkServer.active)
-                Debug.LogError((object)"Command CmdConfirmSelection called on client.");
+                Debug.LogError("Command CmdConfirmSelection called on client.");
             else
                 ((LobbyPlayerFromSave)obj).CmdConfirmSelection(reader.ReadBoolean());
         }
@@ -395,7 +388,7 @@ namespace UnityStandardAssets.Network
         protected static void InvokeCmdCmdRequestSaveData(NetworkBehaviour obj, NetworkReader reader)
         {
             if (!NetworkServer.active)
-                Debug.LogError((object)"Command CmdRequestSaveData called on client.");
+                Debug.LogError("Command CmdRequestSaveData called on client.");
             else
                 ((LobbyPlayerFromSave)obj).CmdRequestSaveData();
         }
@@ -403,7 +396,7 @@ namespace UnityStandardAssets.Network
         protected static void InvokeCmdCmdVerifyGameVersion(NetworkBehaviour obj, NetworkReader reader)
         {
             if (!NetworkServer.active)
-                Debug.LogError((object)"Command CmdVerifyGameVersion called on client.");
+                Debug.LogError("Command CmdVerifyGameVersion called on client.");
             else
                 ((LobbyPlayerFromSave)obj).CmdVerifyGameVersion(reader.ReadGameObject());
         }
@@ -412,7 +405,7 @@ namespace UnityStandardAssets.Network
         {
             if (!NetworkClient.active)
             {
-                Debug.LogError((object)"Command function CmdChangeSelection called on server.");
+                Debug.LogError("Command function CmdChangeSelection called on server.");
             }
             else
             {
@@ -440,7 +433,7 @@ namespace UnityStandardAssets.Network
         {
             if (!NetworkClient.active)
             {
-                Debug.LogError((object)"Command function CmdConfirmSelection called on server.");
+                Debug.LogError("Command function CmdConfirmSelection called on server.");
             }
             else
             {
@@ -465,7 +458,7 @@ namespace UnityStandardAssets.Network
         {
             if (!NetworkClient.active)
             {
-                Debug.LogError((object)"Command function CmdRequestSaveData called on server.");
+                Debug.LogError("Command function CmdRequestSaveData called on server.");
             }
             else
             {
@@ -490,7 +483,7 @@ namespace UnityStandardAssets.Network
         {
             if (!NetworkClient.active)
             {
-                Debug.LogError((object)"Command function CmdVerifyGameVersion called on server.");
+                Debug.LogError("Command function CmdVerifyGameVersion called on server.");
             }
             else
             {
@@ -514,7 +507,7 @@ namespace UnityStandardAssets.Network
         protected static void InvokeRpcRpcVerifyGameVersion(NetworkBehaviour obj, NetworkReader reader)
         {
             if (!NetworkClient.active)
-                Debug.LogError((object)"RPC RpcVerifyGameVersion called on server.");
+                Debug.LogError("RPC RpcVerifyGameVersion called on server.");
             else
                 ((LobbyPlayerFromSave)obj).RpcVerifyGameVersion(reader.ReadString(), reader.ReadGameObject());
         }
@@ -523,7 +516,7 @@ namespace UnityStandardAssets.Network
         {
             if (!NetworkServer.active)
             {
-                Debug.LogError((object)"RPC Function RpcVerifyGameVersion called on client.");
+                Debug.LogError("RPC Function RpcVerifyGameVersion called on client.");
             }
             else
             {
@@ -556,7 +549,7 @@ namespace UnityStandardAssets.Network
                 return true;
             }
             flag = false;
-            if (((uint)base.syncVarDirtyBits & 1u) != 0u)
+            if ((base.syncVarDirtyBits & 1u) != 0u)
             {
                 if (!flag)
                 {
@@ -565,7 +558,7 @@ namespace UnityStandardAssets.Network
                 }
                 writer.WritePackedUInt32((uint)this.selectedIndex);
             }
-            if (((uint)base.syncVarDirtyBits & 2u) != 0u)
+            if ((base.syncVarDirtyBits & 2u) != 0u)
             {
                 if (!flag)
                 {
