@@ -68,7 +68,7 @@ public class NetworkTransmitter : NetworkBehaviour
             networkWriter.WritePackedUInt32((uint)transmissionId);
             networkWriter.WritePackedUInt32((uint)totalLength);
             networkWriter.WriteBytesFull(fragment);
-            this.SendRPCInternal(networkWriter, 0, "RpcReceiveBytes");
+            this.SendRPCInternal(networkWriter, Channels.DefaultReliable, "RpcReceiveBytes");
         }
     }
 

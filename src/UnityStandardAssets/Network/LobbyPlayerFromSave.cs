@@ -423,8 +423,8 @@ namespace UnityStandardAssets.Network
                     networkWriter.WritePackedUInt32((uint)LobbyPlayerFromSave.kCmdCmdChangeSelection);
                     networkWriter.Write(GetComponent<NetworkIdentity>().netId);
                     networkWriter.WritePackedUInt32((uint)index);
-                    // Channel 1 is DefaultUnreliable and must match the Command attribute.
-                    this.SendCommandInternal(networkWriter, 1, "CmdChangeSelection");
+                    // The channel must match the Command attribute.
+                    this.SendCommandInternal(networkWriter, Channels.DefaultUnreliable, "CmdChangeSelection");
                 }
             }
         }
@@ -449,7 +449,7 @@ namespace UnityStandardAssets.Network
                     networkWriter.WritePackedUInt32((uint)LobbyPlayerFromSave.kCmdCmdConfirmSelection);
                     networkWriter.Write(GetComponent<NetworkIdentity>().netId);
                     networkWriter.Write(confirmed);
-                    this.SendCommandInternal(networkWriter, 1, "CmdConfirmSelection");
+                    this.SendCommandInternal(networkWriter, Channels.DefaultUnreliable, "CmdConfirmSelection");
                 }
             }
         }
@@ -473,8 +473,7 @@ namespace UnityStandardAssets.Network
                     networkWriter.Write((short)5);
                     networkWriter.WritePackedUInt32((uint)LobbyPlayerFromSave.kCmdCmdRequestSaveData);
                     networkWriter.Write(GetComponent<NetworkIdentity>().netId);
-                    // Channel 0 is DefaultReliable, matching the plain Command attribute.
-                    this.SendCommandInternal(networkWriter, 0, "CmdRequestSaveData");
+                    this.SendCommandInternal(networkWriter, Channels.DefaultReliable, "CmdRequestSaveData");
                 }
             }
         }
@@ -499,7 +498,7 @@ namespace UnityStandardAssets.Network
                     networkWriter.WritePackedUInt32((uint)LobbyPlayerFromSave.kCmdCmdVerifyGameVersion);
                     networkWriter.Write(GetComponent<NetworkIdentity>().netId);
                     networkWriter.Write(lobbyObj);
-                    this.SendCommandInternal(networkWriter, 1, "CmdVerifyGameVersion");
+                    this.SendCommandInternal(networkWriter, Channels.DefaultUnreliable, "CmdVerifyGameVersion");
                 }
             }
         }
@@ -528,7 +527,7 @@ namespace UnityStandardAssets.Network
                 networkWriter.Write(GetComponent<NetworkIdentity>().netId);
                 networkWriter.Write(serverVersion);
                 networkWriter.Write(lobbyObj);
-                this.SendRPCInternal(networkWriter, 1, "RpcVerifyGameVersion");
+                this.SendRPCInternal(networkWriter, Channels.DefaultUnreliable, "RpcVerifyGameVersion");
             }
         }
 
