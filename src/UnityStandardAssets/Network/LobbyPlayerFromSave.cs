@@ -63,7 +63,7 @@ namespace UnityStandardAssets.Network
         {
             base.OnClientEnterLobby();
 
-            // Line 61 relies on the list existing once the load panel is shown.
+            // The AddPlayer call below relies on the list existing once the load panel is shown.
             if (LobbyPlayerFromSaveList._instance == null || LobbyManager.s_Singleton.currentPanel != LobbyManager.s_Singleton.lobbyLoadPanel)
             {
                 LobbyManager.s_Singleton.ChangeTo(LobbyManager.s_Singleton.lobbyLoadPanel);
@@ -161,7 +161,7 @@ namespace UnityStandardAssets.Network
         }
 
         /// <summary>
-        /// Hook for selectedIndex. The value is stored first so that line 141 reads the new index.
+        /// Hook for selectedIndex. The value is stored first so that the cursor move reads it.
         /// It must be a valid index into slots.
         /// </summary>
         public void OnMySelectedIndex(int slotIndex)
@@ -539,7 +539,6 @@ namespace UnityStandardAssets.Network
         /// </summary>
         public override bool OnSerialize(NetworkWriter writer, bool forceAll)
         {
-            bool flag;
             bool result = base.OnSerialize(writer, forceAll);
             if (forceAll)
             {
@@ -547,30 +546,30 @@ namespace UnityStandardAssets.Network
                 writer.Write(this.selectionConfirmed);
                 return true;
             }
-            flag = false;
+            bool wroteChanges = false;
             if ((base.syncVarDirtyBits & 1u) != 0u)
             {
-                if (!flag)
+                if (!wroteChanges)
                 {
                     writer.WritePackedUInt32(base.syncVarDirtyBits);
-                    flag = true;
+                    wroteChanges = true;
                 }
                 writer.WritePackedUInt32((uint)this.selectedIndex);
             }
             if ((base.syncVarDirtyBits & 2u) != 0u)
             {
-                if (!flag)
+                if (!wroteChanges)
                 {
                     writer.WritePackedUInt32(base.syncVarDirtyBits);
-                    flag = true;
+                    wroteChanges = true;
                 }
                 writer.Write(this.selectionConfirmed);
             }
-            if (!flag)
+            if (!wroteChanges)
             {
                 writer.WritePackedUInt32(base.syncVarDirtyBits);
             }
-            return flag || result;
+            return wroteChanges || result;
         }
 
         public override void OnDeserialize(NetworkReader reader, bool initialState)
@@ -587,10 +586,10 @@ namespace UnityStandardAssets.Network
             {
                 // Updates go through the hooks so that the cursor and highlights follow every
                 // change.
-                int num = (int)reader.ReadPackedUInt32();
-                if ((num & 1) != 0)
+                int dirtyMask = (int)reader.ReadPackedUInt32();
+                if ((dirtyMask & 1) != 0)
                     this.OnMySelectedIndex((int)reader.ReadPackedUInt32());
-                if ((num & 2) == 0)
+                if ((dirtyMask & 2) == 0)
                     return;
                 this.OnMyConfirm(reader.ReadBoolean());
             }
